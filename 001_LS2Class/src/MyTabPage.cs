@@ -1,0 +1,137 @@
+using System.Windows.Forms;
+using System.Drawing;
+
+using LS2.Class.Help;
+
+using ThoughtWorks.QRCode;
+using ThoughtWorks.QRCode.Codec;
+using ThoughtWorks.QRCode.Codec.Data;
+using ThoughtWorks.QRCode.Codec.Util;
+
+namespace LS2.Class
+{
+    /// <summary>
+    /// Wraps one label editor in its own tab page together with a horizontal and a vertical ruler,
+    /// and tracks the zoom coefficient shared by all three.
+    /// </summary>
+    public class MyTabPage
+    {
+        private labeleditor label = null;
+        private TabPage pagetab = null;
+
+        private RuleAndGrid hRule = null;
+        private RuleAndGrid fRule = null;
+
+        /// <summary>
+        /// Zoom coefficient, kept between 1 and 5 by Zoom and Reduce.
+        /// </summary>
+        private int coefficient = 1;
+        private string filename = "";
+
+        public string FileName { get { return filename; } set { filename = value; } }
+
+        /// <summary>
+        /// The caption becomes the tab text; labelindex and ver are written into the editor's label
+        /// items before any ruler is attached.
+        /// </summary>
+        public MyTabPage(LabelVersion ver, int labelindex,string caption)
+        {
+            label = new labeleditor();
+            label.LabelItems.LabelIndex = labelindex;
+            label.LabelItems.LVersion = (int)ver;
+            pagetab = new TabPage(caption);
+            pagetab.Text = caption;
+            pagetab.BorderStyle = BorderStyle.None;
+            pagetab.AutoScroll = true;
+
+            //横刻度
+            hRule = new RuleAndGrid();
+            hRule.Left = 40;
+            hRule.Top = 0;
+            hRule.RulerHeight = 50;
+            hRule.RulerWidth=800;
+            hRule.Unit = RuleAndGrid.scaletype.pixel;
+            pagetab.Controls.Add(hRule);
+
+            //纵刻度
+            fRule = new RuleAndGrid();
+            fRule.Left = 0;
+            fRule.Top = 40;
+            fRule.RulerWidth = 50;
+            fRule.RulerHeight = 600;
+            fRule.Unit = RuleAndGrid.scaletype.pixel;
+            pagetab.Controls.Add(fRule);
+
+            // The rulers are created and added first so the editor receives both of them here.
+            label.setRule(hRule, fRule);
+
+            label.BorderStyle = BorderStyle.FixedSingle;
+            label.Top = 60;
+            label.Left = 60;
+            pagetab.Controls.Add(label);
+        }
+
+        public Rectangle Rect { get; set; }
+        public int Width { get { return label.Width; } set { label.Width = value; } }
+        public int Height { get { return label.Height; } set { label.Height = value; } }
+        public int LabelIndex { get { return label.LabelItems.LabelIndex; } }
+
+        public labeleditor Label
+        {
+            get
+            {
+                return label;
+            }
+        }
+
+        public TabPage Pagetab
+        {
+            get { return pagetab; }
+        }
+
+        /// <summary>
+        /// Multiplies the current size by the new coefficient, not by the step, so sizes grow
+        /// cumulatively: from 100 wide, going 1 to 2 gives 200, then 2 to 3 gives 600.
+        /// </summary>
+        public void Zoom()
+        {
+            if (coefficient < 5)
+            {
+                // Incremented before scaling so the multiplier is the new coefficient, which
+                // Reduce divides by before decrementing.
+                coefficient++;
+                if ((!(label == null)) & (!(hRule == null)) & (!(fRule == null)))
+                {
+                    label.Width = label.Width * coefficient;
+                    label.Height = label.Height * coefficient;
+                }
+                hRule.Coefficient = coefficient;
+                fRule.Coefficient = coefficient;
+
+                label.Coefficient = coefficient;
+
+            }
+        }
+
+        /// <summary>
+        /// Reverses Zoom by dividing by the current coefficient before lowering it; integer
+        /// division can drop remainders, e.g. 101 at coefficient 2 becomes 50.
+        /// </summary>
+        public void Reduce()
+        {
+            if (coefficient > 1)
+            {
+                if ((!(label == null)) & (!(hRule == null)) & (!(fRule == null)))
+                {
+                    label.Width = label.Width / coefficient;
+                    label.Height = label.Height / coefficient;
+                }
+                coefficient--;
+                hRule.Coefficient = coefficient;
+                fRule.Coefficient = coefficient;
+
+                label.Coefficient = coefficient;
+            }
+        }
+    }
+}
