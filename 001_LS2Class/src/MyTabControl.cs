@@ -21,7 +21,7 @@ namespace LS2.Class
         private FileZip zip1 = new FileZip();
         private EditorItem item = new EditorItem();
 
-        private Bitmap image = ClassLibrary.Class.ImagesResource.cancel16b;
+        private Bitmap image = labelApplication1.Properties.Resources.cancel16b;
 
         private bool isCheckCloseImage = false;
         private bool oldisCheckCloseImage = false;
@@ -51,9 +51,6 @@ namespace LS2.Class
             MouseDown += new MouseEventHandler(this.OnMouseDown);
             MouseMove += new MouseEventHandler(this.OnMouseMove);
             MouseLeave +=new EventHandler(OnMouseLeave);
-
-            //初始化
-            LEDDrawerProvider.Initialize();
 
             this.UpdateStyles();
         }

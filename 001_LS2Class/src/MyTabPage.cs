@@ -3,10 +3,6 @@ using System.Drawing;
 
 using LS2.Class.Help;
 
-using ThoughtWorks.QRCode;
-using ThoughtWorks.QRCode.Codec;
-using ThoughtWorks.QRCode.Codec.Data;
-using ThoughtWorks.QRCode.Codec.Util;
 
 namespace LS2.Class
 {

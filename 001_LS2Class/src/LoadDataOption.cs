@@ -1,0 +1,7 @@
+namespace LS2.Class
+{
+    public enum LoadDataOption
+    {
+        loNULL
+    }
+}

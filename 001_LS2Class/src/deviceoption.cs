@@ -1,0 +1,8 @@
+namespace LS2.Class
+{
+    public enum deviceoption
+    {
+        Ethernet,
+        Serial
+    }
+}
