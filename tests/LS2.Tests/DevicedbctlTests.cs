@@ -1,0 +1,245 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using LS2;
+using LS2.Class;
+using Xunit;
+
+namespace LS2.Tests
+{
+    /// <summary>
+    /// Each job starts LS2.exe's Main with its command line; a timer then picks the devices in the
+    /// device dialog, presses Execute and reads what the communication window shows.
+    /// </summary>
+    public class DevicedbctlTests
+    {
+        private static readonly string Scales = Path.Combine(TestEnv.Dir, "Scales");
+        private DbClass db;
+
+        public DevicedbctlTests()
+        {
+            TestEnv.Init();
+            TestEnv.WriteLanguage(new string[0], new string[0]);
+            db = new DbClass();
+            db.PostRows("delete from MachineManger");
+            if (Directory.Exists(Scales)) Directory.Delete(Scales, true);
+            new inifiles(Path.Combine(TestEnv.Dir, "system.ini")).IniWriteValue("default", "IPAddress", "");
+        }
+
+        private void Machine(string host, int state = 0)
+        {
+            db.PostRows("insert into MachineManger(host, State) values(" + Pub.QuotedStr(host) + ", " + state + ")");
+        }
+
+        /// <summary>A stand-in scale at host, with scale.ini lines and stored files (name, content).</summary>
+        private static string Scale(string host, string[] ini, params string[] files)
+        {
+            string dir = Path.Combine(Scales, host);
+            Directory.CreateDirectory(dir);
+            File.WriteAllLines(Path.Combine(dir, "scale.ini"), ini);
+            for (int i = 0; i + 1 < files.Length; i += 2) File.WriteAllText(Path.Combine(dir, files[i]), files[i + 1]);
+            return dir;
+        }
+
+        private static void Main(params string[] args)
+        {
+            typeof(Devicedbctl).Assembly.GetType("LS2.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic)
+                .Invoke(null, new object[] { args });
+        }
+
+        private static Devicedbctl Dialog()
+        {
+            Devicedbctl d = TestEnv.OpenForm<Devicedbctl>();
+            return d != null && d.Visible ? d : null;
+        }
+
+        private static T Control<T>(Form f, string name)
+        {
+            return TestEnv.Field<T>(f, name);
+        }
+
+        private static ProcessStatusListener listener;
+
+        /// <summary>
+        /// Starts LS2.exe with args; choose picks the devices before Execute is pressed. Returns the
+        /// rows of the communication window as "host|caption|result".
+        /// </summary>
+        private static string[] Run(string[] args, Action<Devicedbctl> choose)
+        {
+            string[] rows = null;
+            // Each start of LS2.exe is a new process with an empty task list.
+            Pub.selectdevice.Clear();
+            TestEnv.Drive(() => Main(args),
+                TestEnv.When(() => Dialog() != null, () =>
+                {
+                    Devicedbctl d = Dialog();
+                    listener = TestEnv.Field<communicationwindow>(d, "cmmwid").listener;
+                    choose(d);
+                    Control<Button>(d, "button3").PerformClick();
+                }),
+                TestEnv.When(() =>
+                {
+                    communicationwindow w = TestEnv.OpenForm<communicationwindow>();
+                    return w != null && w.Visible && Control<Label>(w, "label1").Text == "Finished";
+                }, () =>
+                {
+                    communicationwindow w = TestEnv.OpenForm<communicationwindow>();
+                    rows = Control<ListView>(w, "listView1").Items.Cast<ListViewItem>()
+                        .Select(i => i.SubItems[0].Text + "|" + i.SubItems[1].Text + "|" + i.SubItems[2].Text).ToArray();
+                    w.Close();
+                }));
+            return rows;
+        }
+
+        private static Action<Devicedbctl> Typed(string host)
+        {
+            return d => Control<TextBox>(d, "ipaddressedt").Text = host;
+        }
+
+        private static void SelectAll(Devicedbctl d)
+        {
+            TestEnv.Call(Control<CheckBox>(d, "devicecheckall"), "OnClick", EventArgs.Empty);
+        }
+
+        [Fact]
+        public void DialogListsScalesPostsTheMonitorAndKeepsItsSettings()
+        {
+            Machine("127.0.0.41", 2);
+            Machine("127.0.0.42", 1);
+            string monitor = TestEnv.WriteFile("data/DeviceMonitor", "insert into MachineManger(host, State) values('127.0.0.43', 2)");
+            string[] grid = null;
+            TestEnv.Drive(() => Main("Ping"), TestEnv.When(() => Dialog() != null, () =>
+            {
+                Devicedbctl d = Dialog();
+                grid = Control<DataGridView>(d, "dataGridView1").Rows.Cast<DataGridViewRow>()
+                    .Select(r => r.Cells[1].Value + " " + r.Cells[3].Value).ToArray();
+                Control<TextBox>(d, "ipaddressedt").Text = "127.0.0.44";
+                Control<ComboBox>(d, "baudratelist").Text = "9600";
+                Control<RadioButton>(d, "radioButton2").Checked = true;
+                Control<Button>(d, "button4").PerformClick();
+            }));
+            File.Delete(monitor);
+            Assert.Equal(new[] { "127.0.0.41 Online", "127.0.0.42 Offline", "127.0.0.43 Online" }, grid);
+
+            string[] shown = null;
+            TestEnv.Drive(() => Main("Ping"), TestEnv.When(() => Dialog() != null, () =>
+            {
+                Devicedbctl d = Dialog();
+                shown = new[] { Control<TextBox>(d, "ipaddressedt").Text, Control<ComboBox>(d, "baudratelist").Text,
+                    Control<RadioButton>(d, "radioButton2").Checked.ToString() };
+                d.Close();
+            }));
+            Assert.Equal(new[] { "127.0.0.44", "9600", "True" }, shown);
+            Assert.Equal("1", new inifiles(Path.Combine(TestEnv.Dir, "system.ini")).IniReadValue("default", "Mode", ""));
+        }
+
+        [Fact]
+        public void ExecuteTakesTheTypedAddressTheCheckedRowsOrAll()
+        {
+            Machine("127.0.0.51");
+            Machine("127.0.0.52");
+            Assert.Equal(new[] { "127.0.0.53" }, Run(new[] { "Ping" }, Typed("127.0.0.53")).Select(r => r.Split('|')[0]));
+            Assert.Equal(new[] { "127.0.0.52" }, Run(new[] { "Ping" }, d =>
+            {
+                Control<TextBox>(d, "ipaddressedt").Text = "";
+                Control<DataGridView>(d, "dataGridView1").Rows[1].Cells[0].Value = true;
+            }).Select(r => r.Split('|')[0]));
+            Assert.Equal(new[] { "127.0.0.51", "127.0.0.52" }, Run(new[] { "Ping" }, SelectAll).Select(r => r.Split('|')[0]));
+
+            string message = null;
+            bool stayed = false;
+            TestEnv.Drive(() => Main("Ping"),
+                TestEnv.When(() => Dialog() != null, () => Control<Button>(Dialog(), "button3").PerformClick()),
+                TestEnv.When(() => Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "MessageBoxForm"), () =>
+                {
+                    // Mono's message box keeps its text in msgbox_text.
+                    Form box = Application.OpenForms.Cast<Form>().First(f => f.GetType().Name == "MessageBoxForm");
+                    message = TestEnv.Field<string>(box, "msgbox_text");
+                    box.Close();
+                }),
+                TestEnv.When(() => Application.OpenForms.Count == 1, () =>
+                {
+                    stayed = Dialog() != null;
+                    Dialog().Close();
+                }));
+            Assert.Equal("SelectDevice", message);
+            Assert.True(stayed);
+        }
+
+        [Fact]
+        public void PingSucceedsOnlyForAScaleThatAnswers()
+        {
+            Machine("127.0.0.61");
+            Machine("127.0.0.62");
+            Scale("127.0.0.61", new string[0]);
+            Assert.Equal(new[] { "127.0.0.61|Ping...|Success", "127.0.0.62|Ping...|Failure" }, Run(new[] { "Ping" }, SelectAll));
+        }
+
+        [Fact]
+        public void ClearPLURemovesThePLUData()
+        {
+            string dir = Scale("127.0.0.63", new string[0], "downPlu", "1\tApple", "downDepart", "1\tFruit");
+            Assert.Equal(new[] { "127.0.0.63|Delete plu data...|Success" }, Run(new[] { "ClearPLU" }, Typed("127.0.0.63")));
+            Assert.False(File.Exists(Path.Combine(dir, "downPlu")));
+            Assert.True(File.Exists(Path.Combine(dir, "downDepart")));
+        }
+
+        [Fact]
+        public void ClearLabelBacksUpAndRemovesEveryLabel()
+        {
+            string dir = Scale("127.0.0.64", new string[0], "D_downloadLabelFormat_01", "label one",
+                "D_downloadLabelBakMap_01", "map one", "D_downloadLabelFormat_03", "label three");
+            Assert.Equal(new[] { "127.0.0.64|1|Success", "127.0.0.64|3|Success" }, Run(new[] { "ClearLabel" }, Typed("127.0.0.64")));
+            Assert.Empty(Directory.GetFiles(dir, "D_*"));
+            Assert.Contains(@"\Label\01_a", listener.Message);
+            Assert.Equal("label one", File.ReadAllText(listener.Message));
+            Assert.Equal("label three", File.ReadAllText(listener.Message03));
+
+            Scale("127.0.0.64", new string[0], "D_downloadLabelFormat_02", "label two");
+            Pub.CurrentlyLanguageId = 1;
+            Run(new[] { "ClearLabel" }, Typed("127.0.0.64"));
+            Pub.CurrentlyLanguageId = 0;
+            Assert.Contains(@"\English\0_02a", listener.Message32);
+            Assert.Equal("label two", File.ReadAllText(listener.Message32));
+        }
+
+        [Fact]
+        public void ConnectionSendsEachFileTheDeviceTypeTakes()
+        {
+            string plu = TestEnv.WriteFile("send/plu.txt", "plu"), u500 = TestEnv.WriteFile("send/u500.bin", "u500"),
+                p550 = TestEnv.WriteFile("send/p550.bin", "p550");
+            Machine("127.0.0.71");
+            Machine("127.0.0.72");
+            Machine("127.0.0.73");
+            string one = Scale("127.0.0.71", new[] { "DeviceType=1" }), two = Scale("127.0.0.72", new[] { "DeviceType=2" });
+            string[] rows = Run(new[] { "Connection", "downPlu=" + plu, "ddu500=" + u500, "ddpnt550=" + p550 }, SelectAll);
+            Assert.Equal(new[] { "downPlu", "ddpnt550" }, Directory.GetFiles(one).Select(Path.GetFileName).Where(f => f != "scale.ini").OrderByDescending(f => f));
+            Assert.Equal("u500", File.ReadAllText(Path.Combine(two, "ddu500")));
+            Assert.False(File.Exists(Path.Combine(two, "ddpnt550")));
+            Assert.Equal(5, rows.Length);
+            Assert.Equal("127.0.0.73|communication exceptions|Failure", rows[4]);
+        }
+
+        [Fact]
+        public void FontSendsTheFontSetOfTheCountryType()
+        {
+            TestEnv.WriteFile("Font/Config.ini", "[Fonts]", "Count=1", "[Font1]", "CountryType=3", "Caption=Latin", "Files=a.fnt:70,skip.fnt:0");
+            TestEnv.WriteFile("Font/Latin/a.fnt", "font a");
+            string dir = Scale("127.0.0.81", new[] { "CountryType=3" });
+            Assert.Equal(new[] { "127.0.0.81|a.fnt|Success" }, Run(new[] { "Font" }, Typed("127.0.0.81")));
+            Assert.Equal("font a", File.ReadAllText(Path.Combine(dir, "70")));
+            Assert.Empty(Run(new[] { "Font" }, Typed("127.0.0.82")));
+        }
+
+        [Fact]
+        public void DownloadprogrammeSendsTheFileAsDOWNLOAD()
+        {
+            string file = TestEnv.WriteFile("send/programme.bin", "programme");
+            string dir = Scale("127.0.0.91", new string[0]);
+            Assert.Equal(new[] { "127.0.0.91|Download programme...|Success" }, Run(new[] { "Downloadprogramme", file }, Typed("127.0.0.91")));
+            Assert.Equal("programme", File.ReadAllText(Path.Combine(dir, "DOWNLOAD")));
+        }
+    }
+}

@@ -1,0 +1,173 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using ICSharpCode.SharpZipLib.Zip;
+using LS2.Class;
+using Xunit;
+
+namespace LS2.Tests
+{
+    public class LabelTabsTests : IDisposable
+    {
+        private Form form = new Form { Width = 900, Height = 700 };
+        private MyTabControl tabs = new MyTabControl { Dock = DockStyle.Fill };
+
+        public LabelTabsTests()
+        {
+            TestEnv.Init();
+            form.Controls.Add(tabs);
+        }
+
+        public void Dispose()
+        {
+            form.Dispose();
+        }
+
+        private MyTabPage Sample()
+        {
+            MyTabPage p = tabs.Add(LabelVersion.lvM3Label, 2, 300, 200);
+            p.Label.AddScr(1, 10, 20, 30, 40, 5, 1, 0);
+            p.Label.AddScr(2, 50, 60, 70, 80, 6, 0, 1);
+            return p;
+        }
+
+        private static string Items(MyTabPage p)
+        {
+            return string.Join(";", p.Label.LabelItems.Select(i => string.Join(",", i.Id, i.X, i.Y, i.Width, i.Height, i.Kind, i.Mask, i.BlackPrint)));
+        }
+
+        [Fact]
+        public void AddCaptionsPagesByLabelIndex()
+        {
+            for (int i = 0; i < 9; i++) tabs.Add(LabelVersion.lvM3Label, i, 100, 100);
+            Assert.Equal("1(D0)", tabs.IndexOf(0).Pagetab.Text.Trim());
+            Assert.Equal("8(C1)", tabs.IndexOf(7).Pagetab.Text.Trim());
+            Assert.Equal("9", tabs.IndexOf(8).Pagetab.Text);
+            Assert.Equal(9, tabs.Pages.Count);
+            Assert.Equal(9, tabs.TabPages.Count);
+            Assert.Null(tabs.IndexOf(9));
+            Assert.Null(tabs.IndexOf(-1));
+        }
+
+        [Fact]
+        public void TblSavesAndOpensTheSameLabel()
+        {
+            MyTabPage p = Sample();
+            string file = Path.Combine(TestEnv.Dir, "label.tbl");
+            tabs.SaveToFileTxt(p, file);
+            MyTabPage q = tabs.LoadToFileTxt(file);
+            Assert.Equal(2, q.LabelIndex);
+            Assert.Equal("3(A0)", q.Pagetab.Text.Trim());
+            Assert.Equal(300, q.Width);
+            Assert.Equal(200, q.Height);
+            Assert.Equal(Items(p), Items(q));
+            Assert.Equal(file, q.FileName);
+        }
+
+        [Fact]
+        public void TbzPackagesTheLabelAndOpensIt()
+        {
+            MyTabPage p = Sample();
+            string file = Path.Combine(TestEnv.Dir, "label.tbz");
+            tabs.SaveToFileTbz(p, file);
+            using (ZipFile zip = new ZipFile(file))
+            {
+                string[] names = zip.Cast<ZipEntry>().Select(e => e.Name).ToArray();
+                Assert.Subset(names.ToHashSet(), new[] { "0.lf", "0.lf51", "0.lm", "0.lm51", "0.tbl" }.ToHashSet());
+            }
+            MyTabPage q = tabs.LoadToFileGz(file);
+            Assert.Equal(2, q.LabelIndex);
+            Assert.Equal(Items(p), Items(q));
+            Assert.Null(tabs.LoadToFileGz(Path.Combine(TestEnv.Dir, "missing.tbz")));
+        }
+
+        [Fact]
+        public void ScrFileBecomesALabelWithItsBackground()
+        {
+            string scr = TestEnv.WriteFile("screen.scr", "; kind,width,height", "7,320,240",
+                "1,10,10,50,20,3,0,1", "0,99,99,9,9,0,0,0", "2,70,80,40,30,4,1,0");
+            using (Bitmap bmp = new Bitmap(320, 240)) bmp.Save(Path.ChangeExtension(scr, ".bmp"));
+            MyTabPage p = tabs.LoadToFileSCR(scr);
+            Assert.Equal(320, p.Width);
+            Assert.Equal(240, p.Height);
+            Assert.Equal("1,10,10,50,20,3,0,1;3,70,80,40,30,4,1,0", Items(p));
+            Assert.Equal(Path.ChangeExtension(scr, ".bmp"), p.Label.BackGroundFile);
+            Assert.Equal(1, p.LabelIndex);
+            Assert.Equal("2(D1)", p.Pagetab.Text.Trim());
+            Assert.Null(tabs.LoadToFileSCR(TestEnv.WriteFile("bad.scr", "7,320")));
+        }
+
+        [Fact]
+        public void PackagefileHoldsItemsAndBackgroundMap()
+        {
+            string bmpfile = Path.Combine(TestEnv.Dir, "map.bmp");
+            using (Bitmap bmp = new Bitmap(10, 2))
+            {
+                using (Graphics g = Graphics.FromImage(bmp)) g.Clear(Color.White);
+                bmp.SetPixel(0, 0, Color.Black);
+                bmp.SetPixel(9, 1, Color.Black);
+                bmp.Save(bmpfile);
+            }
+            MyTabPage p = Sample();
+            p.Label.BackGroundFile = bmpfile;
+            p.Label.InitLabel();
+            string lf = Path.Combine(TestEnv.Dir, "x.lf"), lm = Path.Combine(TestEnv.Dir, "x.lm");
+            tabs.Packagefile(p, lf, lm);
+
+            using (BinaryReader r = new BinaryReader(File.OpenRead(lf)))
+            {
+                Assert.Equal(new[] { 2, 0, 300, 200, 2 }, Enumerable.Range(0, 5).Select(i => r.ReadInt32()).ToArray());
+                Assert.Equal(new[] { 1, 10, 20, 30, 40, 5, 1, 0 }, Enumerable.Range(0, 8).Select(i => r.ReadInt32()).ToArray());
+            }
+            using (BinaryReader r = new BinaryReader(File.OpenRead(lm)))
+            {
+                Assert.Equal(10, r.ReadInt32());
+                Assert.Equal(2, r.ReadInt32());
+                Assert.Equal(new byte[] { 0x80, 0x00, 0x00, 0x40 }, r.ReadBytes(8));
+            }
+        }
+
+        [Fact]
+        public void ZoomAndReduceScaleThePage()
+        {
+            MyTabPage p = tabs.Add(LabelVersion.lvM3Label, 0, 100, 50);
+            p.Zoom();
+            Assert.Equal(200, p.Width);
+            p.Zoom();
+            Assert.Equal(600, p.Width);
+            Assert.Equal(3, p.Label.Coefficient);
+            p.Reduce();
+            p.Reduce();
+            Assert.Equal(100, p.Width);
+            Assert.Equal(50, p.Height);
+            Assert.Equal(1, p.Label.Coefficient);
+            p.Reduce();
+            Assert.Equal(100, p.Width);
+        }
+
+        [Fact]
+        public void KeysReachTheEditorAndTheCloseBoxClosesThePage()
+        {
+            MyTabPage p = Sample();
+            form.Show();
+            Application.DoEvents();
+            TestEnv.Call(p.Label, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 15, 25, 0));
+            TestEnv.Call(tabs, "OnKeyDown", new KeyEventArgs(Keys.Right));
+            TestEnv.Call(tabs, "OnKeyDown", new KeyEventArgs(Keys.Down));
+            Assert.Equal(11, p.Label.LabelItems[0].X);
+            Assert.Equal(21, p.Label.LabelItems[0].Y);
+            TestEnv.Call(tabs, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+            Assert.Equal("2", string.Join(",", p.Label.LabelItems.Select(i => i.Id)));
+
+            tabs.Refresh();
+            Application.DoEvents();
+            Rectangle box = TestEnv.Field<Rectangle>(tabs, "imagerect");
+            Assert.False(box.IsEmpty);
+            TestEnv.Call(tabs, "OnMouseDown", tabs, new MouseEventArgs(MouseButtons.Left, 1, box.X + 5, box.Y + 5, 0));
+            Assert.Empty(tabs.Pages);
+            Assert.Equal(0, tabs.TabPages.Count);
+        }
+    }
+}
