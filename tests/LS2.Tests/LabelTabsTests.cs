@@ -167,7 +167,7 @@ namespace LS2.Tests
             Assert.False(box.IsEmpty);
             TestEnv.Call(tabs, "OnMouseDown", tabs, new MouseEventArgs(MouseButtons.Left, 1, box.X + 5, box.Y + 5, 0));
             Assert.Empty(tabs.Pages);
-            Assert.Equal(0, tabs.TabPages.Count);
+            Assert.Empty(tabs.TabPages);
         }
     }
 }
