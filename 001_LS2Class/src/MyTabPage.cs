@@ -3,7 +3,6 @@ using System.Drawing;
 
 using LS2.Class.Help;
 
-
 namespace LS2.Class
 {
     /// <summary>
