@@ -238,8 +238,6 @@ namespace LS2.Class
                         p = new Pen(Color.Yellow, 2);
                     e.Graphics.DrawRectangle(p, imagerect);
                 }
-
-                e.Graphics.Dispose();
             }
             catch (Exception)
             {

@@ -85,20 +85,20 @@ namespace LS2.Class
         }
 
         /// <summary>
-        /// Multiplies the current size by the new coefficient, not by the step, so sizes grow
-        /// cumulatively: from 100 wide, going 1 to 2 gives 200, then 2 to 3 gives 600.
+        /// Sizes the page to the label's own size times the new coefficient: from 100 wide, going
+        /// 1 to 2 gives 200, then 2 to 3 gives 300.
         /// </summary>
         public void Zoom()
         {
             if (coefficient < 5)
             {
-                // Incremented before scaling so the multiplier is the new coefficient, which
-                // Reduce divides by before decrementing.
+                // Incremented before scaling: the own size is the current size divided by the old
+                // coefficient, times the new one.
                 coefficient++;
                 if ((!(label == null)) & (!(hRule == null)) & (!(fRule == null)))
                 {
-                    label.Width = label.Width * coefficient;
-                    label.Height = label.Height * coefficient;
+                    label.Width = label.Width / (coefficient - 1) * coefficient;
+                    label.Height = label.Height / (coefficient - 1) * coefficient;
                 }
                 hRule.Coefficient = coefficient;
                 fRule.Coefficient = coefficient;
@@ -109,8 +109,7 @@ namespace LS2.Class
         }
 
         /// <summary>
-        /// Reverses Zoom by dividing by the current coefficient before lowering it; integer
-        /// division can drop remainders, e.g. 101 at coefficient 2 becomes 50.
+        /// Reverses Zoom: the label's own size times the lowered coefficient.
         /// </summary>
         public void Reduce()
         {
@@ -118,8 +117,8 @@ namespace LS2.Class
             {
                 if ((!(label == null)) & (!(hRule == null)) & (!(fRule == null)))
                 {
-                    label.Width = label.Width / coefficient;
-                    label.Height = label.Height / coefficient;
+                    label.Width = label.Width / coefficient * (coefficient - 1);
+                    label.Height = label.Height / coefficient * (coefficient - 1);
                 }
                 coefficient--;
                 hRule.Coefficient = coefficient;

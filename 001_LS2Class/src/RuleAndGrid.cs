@@ -4,8 +4,9 @@ using System.Windows.Forms;
 namespace LS2.Class.Help
 {
     /// <summary>
-    /// A ruler beside the label editor: a tick every 10 label pixels along its long side, a longer
-    /// one with its number every 50, spaced by the zoom coefficient.
+    /// A ruler beside the label editor: from Origin (where the label begins), a tick every 10 label
+    /// pixels along its long side, a longer one with its number every 50, spaced by the zoom
+    /// coefficient.
     /// </summary>
     public class RuleAndGrid : Control
     {
@@ -16,6 +17,7 @@ namespace LS2.Class.Help
 
         private scaletype unit = scaletype.pixel;
         private int coefficient = 1;
+        private int origin = 0;
 
         public RuleAndGrid()
         {
@@ -27,6 +29,7 @@ namespace LS2.Class.Help
         public int RulerHeight { get { return Height; } set { Height = value; } }
         public scaletype Unit { get { return unit; } set { unit = value; Invalidate(); } }
         public int Coefficient { get { return coefficient; } set { coefficient = value; Invalidate(); } }
+        public int Origin { get { return origin; } set { origin = value; Invalidate(); } }
 
         protected override void OnPaint(PaintEventArgs e)
         {
@@ -34,9 +37,9 @@ namespace LS2.Class.Help
             bool horizontal = Width >= Height;
             int length = horizontal ? Width : Height;
             int depth = horizontal ? Height : Width;
-            for (int i = 0; i * coefficient < length; i += 10)
+            for (int i = 0; origin + i * coefficient < length; i += 10)
             {
-                int p = i * coefficient;
+                int p = origin + i * coefficient;
                 int tick = i % 50 == 0 ? depth / 2 : depth / 4;
                 if (horizontal)
                     e.Graphics.DrawLine(Pens.Black, p, depth - tick, p, depth);

@@ -58,11 +58,37 @@ namespace LS2.Class.Help
             labelitems.Add(item);
         }
 
+        /// <summary>Puts the rulers' 0 at the label's top-left corner and lets them run its whole length.</summary>
+        private void SizeRules()
+        {
+            if (hrule != null)
+            {
+                hrule.Origin = Left - hrule.Left;
+                hrule.RulerWidth = hrule.Origin + Width;
+            }
+            if (vrule != null)
+            {
+                vrule.Origin = Top - vrule.Top;
+                vrule.RulerHeight = vrule.Origin + Height;
+            }
+        }
+
+        protected override void OnSizeChanged(System.EventArgs e)
+        {
+            base.OnSizeChanged(e);
+            SizeRules();
+        }
+
+        protected override void OnLocationChanged(System.EventArgs e)
+        {
+            base.OnLocationChanged(e);
+            SizeRules();
+        }
+
         /// <summary>Sizes the rulers to the label, loads the background and repaints.</summary>
         public void InitLabel()
         {
-            if (hrule != null) hrule.RulerWidth = Width;
-            if (vrule != null) vrule.RulerHeight = Height;
+            SizeRules();
             background = null;
             if (File.Exists(backgroundfile))
             {
@@ -74,15 +100,15 @@ namespace LS2.Class.Help
             Invalidate();
         }
 
-        /// <summary>Writes the label as text: [Label] with index, version, size, background and count, then [ItemN].</summary>
+        /// <summary>Writes the label as text: [Label] with index, version, own size (at any zoom), background and count, then [ItemN].</summary>
         public void SaveToFile(string filename)
         {
             if (File.Exists(filename)) File.Delete(filename);
             inifiles iniFile = new inifiles(filename);
             iniFile.IniWriteValue("Label", "LabelIndex", labelitems.LabelIndex.ToString());
             iniFile.IniWriteValue("Label", "LVersion", labelitems.LVersion.ToString());
-            iniFile.IniWriteValue("Label", "Width", Width.ToString());
-            iniFile.IniWriteValue("Label", "Height", Height.ToString());
+            iniFile.IniWriteValue("Label", "Width", (Width / coefficient).ToString());
+            iniFile.IniWriteValue("Label", "Height", (Height / coefficient).ToString());
             iniFile.IniWriteValue("Label", "BackGround", backgroundfile);
             iniFile.IniWriteValue("Label", "Count", labelitems.Count.ToString());
             for (int i = 0; i < labelitems.Count; i++)
@@ -105,8 +131,8 @@ namespace LS2.Class.Help
             inifiles iniFile = new inifiles(filename);
             labelitems.LabelIndex = ReadInt(iniFile, "Label", "LabelIndex");
             labelitems.LVersion = ReadInt(iniFile, "Label", "LVersion");
-            Width = ReadInt(iniFile, "Label", "Width");
-            Height = ReadInt(iniFile, "Label", "Height");
+            Width = ReadInt(iniFile, "Label", "Width") * coefficient;
+            Height = ReadInt(iniFile, "Label", "Height") * coefficient;
             backgroundfile = iniFile.IniReadValue("Label", "BackGround", "");
             int count = ReadInt(iniFile, "Label", "Count");
             for (int i = 0; i < count; i++)
@@ -159,8 +185,8 @@ namespace LS2.Class.Help
             {
                 WriteInt(w, labelitems.LabelIndex, bigendian);
                 WriteInt(w, labelitems.LVersion, bigendian);
-                WriteInt(w, Width, bigendian);
-                WriteInt(w, Height, bigendian);
+                WriteInt(w, Width / coefficient, bigendian);
+                WriteInt(w, Height / coefficient, bigendian);
                 WriteInt(w, labelitems.Count, bigendian);
                 foreach (EditorItem item in labelitems)
                 {
@@ -178,8 +204,8 @@ namespace LS2.Class.Help
 
         private void WriteMap(string filename, bool bigendian)
         {
-            int w = background != null ? background.Width : Width;
-            int h = background != null ? background.Height : Height;
+            int w = background != null ? background.Width : Width / coefficient;
+            int h = background != null ? background.Height : Height / coefficient;
             using (BinaryWriter writer = new BinaryWriter(File.Create(filename)))
             {
                 WriteInt(writer, w, bigendian);

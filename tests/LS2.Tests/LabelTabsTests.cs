@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using ICSharpCode.SharpZipLib.Zip;
 using LS2.Class;
+using LS2.Class.Help;
 using Xunit;
 
 namespace LS2.Tests
@@ -130,33 +131,50 @@ namespace LS2.Tests
         }
 
         [Fact]
-        public void ZoomAndReduceScaleThePage()
+        public void ZoomScalesThePageAndRulersFromTheLabelsOwnSize()
         {
-            MyTabPage p = tabs.Add(LabelVersion.lvM3Label, 0, 100, 50);
+            MyTabPage p = Sample();
+            RuleAndGrid h = TestEnv.Field<RuleAndGrid>(p, "hRule"), v = TestEnv.Field<RuleAndGrid>(p, "fRule");
+            for (int c = 1; c <= 5; c++)
+            {
+                if (c > 1) p.Zoom();
+                Assert.Equal(new[] { 300 * c, 200 * c, c }, new[] { p.Width, p.Height, p.Label.Coefficient });
+                // The rulers' 0 is at the label's corner, 20 px into them, and they run the label's length.
+                Assert.Equal(new[] { 20, 20, 20 + p.Width, 20 + p.Height }, new[] { h.Origin, v.Origin, h.RulerWidth, v.RulerHeight });
+            }
             p.Zoom();
-            Assert.Equal(200, p.Width);
-            p.Zoom();
-            Assert.Equal(600, p.Width);
-            Assert.Equal(3, p.Label.Coefficient);
-            p.Reduce();
-            p.Reduce();
-            Assert.Equal(100, p.Width);
-            Assert.Equal(50, p.Height);
-            Assert.Equal(1, p.Label.Coefficient);
-            p.Reduce();
-            Assert.Equal(100, p.Width);
+            Assert.Equal(1500, p.Width);
+
+            // Saved and packaged at x5, the label keeps its own size.
+            string file = Path.Combine(TestEnv.Dir, "zoomed.tbl"), lf = Path.Combine(TestEnv.Dir, "zoomed.lf"), lm = Path.Combine(TestEnv.Dir, "zoomed.lm");
+            tabs.SaveToFileTxt(p, file);
+            tabs.Packagefile(p, lf, lm);
+            MyTabPage q = tabs.LoadToFileTxt(file);
+            Assert.Equal(new[] { 300, 200 }, new[] { q.Width, q.Height });
+            Assert.Equal(Items(p), Items(q));
+            using (BinaryReader r = new BinaryReader(File.OpenRead(lf)))
+                Assert.Equal(new[] { 2, 0, 300, 200, 2 }, Enumerable.Range(0, 5).Select(i => r.ReadInt32()).ToArray());
+            using (BinaryReader r = new BinaryReader(File.OpenRead(lm)))
+                Assert.Equal(new[] { 300, 200 }, new[] { r.ReadInt32(), r.ReadInt32() });
+
+            for (int i = 0; i < 5; i++) p.Reduce();
+            Assert.Equal(new[] { 300, 200, 1, 320 }, new[] { p.Width, p.Height, p.Label.Coefficient, h.RulerWidth });
         }
 
         [Fact]
         public void KeysReachTheEditorAndTheCloseBoxClosesThePage()
         {
             MyTabPage p = Sample();
+            MyTabPage second = tabs.Add(LabelVersion.lvM3Label, 3, 100, 100);
+            MyTabPage third = tabs.Add(LabelVersion.lvM3Label, 4, 100, 100);
+            tabs.SelectedIndex = 0;
             form.Show();
             Application.DoEvents();
             TestEnv.Call(p.Label, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 15, 25, 0));
-            TestEnv.Call(tabs, "OnKeyDown", new KeyEventArgs(Keys.Right));
+            // Left: at the first tab the tab control switches no tab, so the key reaches the page.
+            TestEnv.Call(tabs, "OnKeyDown", new KeyEventArgs(Keys.Left));
             TestEnv.Call(tabs, "OnKeyDown", new KeyEventArgs(Keys.Down));
-            Assert.Equal(11, p.Label.LabelItems[0].X);
+            Assert.Equal(9, p.Label.LabelItems[0].X);
             Assert.Equal(21, p.Label.LabelItems[0].Y);
             TestEnv.Call(tabs, "OnKeyDown", new KeyEventArgs(Keys.Delete));
             Assert.Equal("2", string.Join(",", p.Label.LabelItems.Select(i => i.Id)));
@@ -166,8 +184,9 @@ namespace LS2.Tests
             Rectangle box = TestEnv.Field<Rectangle>(tabs, "imagerect");
             Assert.False(box.IsEmpty);
             TestEnv.Call(tabs, "OnMouseDown", tabs, new MouseEventArgs(MouseButtons.Left, 1, box.X + 5, box.Y + 5, 0));
-            Assert.Empty(tabs.Pages);
-            Assert.Empty(tabs.TabPages);
+            // Drawing three tabs throws nothing, and the box closes the selected tab alone.
+            Assert.Equal(new[] { second, third }, tabs.Pages);
+            Assert.Equal(new[] { second.Pagetab, third.Pagetab }, tabs.TabPages.Cast<TabPage>());
         }
     }
 }
