@@ -1,11 +1,12 @@
 // Stand-in for the scale SDK (QuanotraLs2Dll, outside code that cannot be had here) and for the
 // scale at the other end of its link. No scale can be had: a stand-in scale is a folder named after
 // its address (host) under ScalesFolder (the LS2_SCALES environment variable, default Scales\ beside
-// the exe). It answers while the folder exists; scale.ini inside it may set DeviceType, CountryType,
-// ProtocolType (default 1), Addr and Port (default 5002) as key=value lines. A download is stored as a
-// file named after the command; a label command (D_downloadLabel...) adds the slot as _NN (slot + 1).
-// An upload hands back the stored file of that name. DEL_PICTURE removes the slot's label files and
-// DEL_CONDIMENT the PLU data (downPlu). Slot NN holds a label while D_downloadLabelFormat_NN exists.
+// the exe). It answers while the folder exists and its ProtocolType is not 0; scale.ini inside it may
+// set DeviceType, CountryType, ProtocolType (default 1), Addr and Port (default 5002) as key=value
+// lines. A download is stored as a file named after the command; a label command (D_downloadLabel...)
+// adds the slot as _NN (slot + 1). An upload hands back the stored file of that name, and fails when
+// that file can't be written. DEL_PICTURE removes the slot's label files and DEL_CONDIMENT the PLU
+// data (downPlu). Slot NN holds a label while D_downloadLabelFormat_NN exists.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -160,14 +161,15 @@ namespace LS2.Class
         public static int GetDeviceType(uint host)
         {
             string address = (host >> 24) + "." + ((host >> 16) & 255) + "." + ((host >> 8) & 255) + "." + (host & 255);
-            return GetDeviceInfo(address).DeviceType;
+            ScaleInfo info = GetDeviceInfo(address);
+            return info.ProtocolType == 0 ? 0 : info.DeviceType;
         }
 
-        /// <summary>Writes the scale's 32 label slot flags, a byte a slot, into file.</summary>
+        /// <summary>Writes the scale's 32 label slot flags, a byte a slot, into file; nothing when it does not answer.</summary>
         public static bool GetLabelIndex(string host, string file)
         {
             string dir = Folder(host);
-            if (!Directory.Exists(dir)) return false;
+            if (GetDeviceInfo(host).ProtocolType == 0) return false;
             byte[] flags = new byte[32];
             for (int i = 0; i < flags.Length; i++)
                 flags[i] = (byte)(File.Exists(Path.Combine(dir, StoredName(tcmdname.D_downloadLabelFormat, i))) ? 1 : 0);
@@ -187,10 +189,17 @@ namespace LS2.Class
         {
             string stored = Path.Combine(Folder(host), StoredName(cmd, slot));
             if (!File.Exists(stored)) return false;
-            string target = Path.GetDirectoryName(file);
-            if (target != "") Directory.CreateDirectory(target);
-            File.Copy(stored, file, true);
-            return true;
+            try
+            {
+                string target = Path.GetDirectoryName(file);
+                if (target != "") Directory.CreateDirectory(target);
+                File.Copy(stored, file, true);
+                return true;
+            }
+            catch (Exception e) when (e is ArgumentException || e is IOException || e is UnauthorizedAccessException || e is NotSupportedException)
+            {
+                return false;
+            }
         }
 
         public static bool Delete(string host, tcmdname cmd, int slot)

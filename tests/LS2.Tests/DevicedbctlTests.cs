@@ -43,9 +43,9 @@ namespace LS2.Tests
             return dir;
         }
 
-        private static void Main(params string[] args)
+        private static int Main(params string[] args)
         {
-            typeof(Devicedbctl).Assembly.GetType("LS2.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic)
+            return (int)typeof(Devicedbctl).Assembly.GetType("LS2.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic)
                 .Invoke(null, new object[] { args });
         }
 
@@ -203,6 +203,18 @@ namespace LS2.Tests
             Pub.CurrentlyLanguageId = 0;
             Assert.Contains(@"\English\0_02a", listener.Message32);
             Assert.Equal("label two", File.ReadAllText(listener.Message32));
+
+            // Another language id leaves no backup path: the scale can't write it, the label stays.
+            Scale("127.0.0.64", new string[0], "D_downloadLabelFormat_02", "label two");
+            Pub.CurrentlyLanguageId = 7;
+            string[] rows = Run(new[] { "ClearLabel" }, Typed("127.0.0.64"));
+            Pub.CurrentlyLanguageId = 0;
+            Assert.Equal(new[] { "127.0.0.64|2|Failure" }, rows);
+            Assert.True(File.Exists(Path.Combine(dir, "D_downloadLabelFormat_02")));
+
+            // A scale that does not answer gets no task.
+            Scale("127.0.0.65", new[] { "ProtocolType=0" }, "D_downloadLabelFormat_01", "label one");
+            Assert.Empty(Run(new[] { "ClearLabel" }, Typed("127.0.0.65")));
         }
 
         [Fact]
@@ -214,12 +226,19 @@ namespace LS2.Tests
             Machine("127.0.0.72");
             Machine("127.0.0.73");
             string one = Scale("127.0.0.71", new[] { "DeviceType=1" }), two = Scale("127.0.0.72", new[] { "DeviceType=2" });
-            string[] rows = Run(new[] { "Connection", "downPlu=" + plu, "ddu500=" + u500, "ddpnt550=" + p550 }, SelectAll);
-            Assert.Equal(new[] { "downPlu", "ddpnt550" }, Directory.GetFiles(one).Select(Path.GetFileName).Where(f => f != "scale.ini").OrderByDescending(f => f));
+            // The caption comes from the task's id (downPlu is task 1); :2 is the label index, slot 3.
+            TestEnv.WriteLanguage(new string[0], new[] { "[TaskItems]", "1=PLU" });
+            string[] rows = Run(new[] { "Connection", "downPlu=" + plu, "ddu500=" + u500, "ddpnt550=" + p550, "D_downloadLabelFormat:2=" + plu }, SelectAll);
+            Assert.Equal(new[] { "downPlu", "ddpnt550", "D_downloadLabelFormat_03" }, Directory.GetFiles(one).Select(Path.GetFileName).Where(f => f != "scale.ini").OrderByDescending(f => f));
             Assert.Equal("u500", File.ReadAllText(Path.Combine(two, "ddu500")));
             Assert.False(File.Exists(Path.Combine(two, "ddpnt550")));
-            Assert.Equal(5, rows.Length);
-            Assert.Equal("127.0.0.73|communication exceptions|Failure", rows[4]);
+            Assert.Equal(7, rows.Length);
+            Assert.Equal("127.0.0.71|PLU|Success", rows[0]);
+            Assert.Equal("127.0.0.73|communication exceptions|Failure", rows[6]);
+
+            // A name that is no tcmdname, or a label index that is no number, gets the usage line.
+            Assert.Equal(1, Main("Connection", "Bogus=" + plu));
+            Assert.Equal(1, Main("Connection", "downPlu:x=" + plu));
         }
 
         [Fact]
