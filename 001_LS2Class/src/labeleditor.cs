@@ -34,6 +34,7 @@ namespace LS2.Class.Help
         {
             hrule = h;
             vrule = v;
+            SizeRules();
         }
 
         public void Clear()
@@ -58,7 +59,10 @@ namespace LS2.Class.Help
             labelitems.Add(item);
         }
 
-        /// <summary>Puts the rulers' 0 at the label's top-left corner and lets them run its whole length.</summary>
+        /// <summary>
+        /// Puts the rulers' 0 at the label's top-left corner and lets them run its whole length; run
+        /// when the rulers are set and whenever the label moves or changes size.
+        /// </summary>
         private void SizeRules()
         {
             if (hrule != null)
@@ -85,10 +89,9 @@ namespace LS2.Class.Help
             SizeRules();
         }
 
-        /// <summary>Sizes the rulers to the label, loads the background and repaints.</summary>
+        /// <summary>Loads the background and repaints; the rulers already follow the label's size and place.</summary>
         public void InitLabel()
         {
-            SizeRules();
             background = null;
             if (File.Exists(backgroundfile))
             {
