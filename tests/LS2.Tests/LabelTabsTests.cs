@@ -183,6 +183,7 @@ namespace LS2.Tests
             Application.DoEvents();
             Rectangle box = TestEnv.Field<Rectangle>(tabs, "imagerect");
             Assert.False(box.IsEmpty);
+            Assert.True(tabs.GetTabRect(0).Contains(box), "the close box is the selected tab's");
             TestEnv.Call(tabs, "OnMouseDown", tabs, new MouseEventArgs(MouseButtons.Left, 1, box.X + 5, box.Y + 5, 0));
             // Drawing three tabs throws nothing, and the box closes the selected tab alone.
             Assert.Equal(new[] { second, third }, tabs.Pages);
