@@ -221,6 +221,7 @@ namespace LS2.Class
               imagefile = value;
               if (System.IO.File.Exists(imagefile))
               {
+                  if (imagemap != null) imagemap.Dispose();
                   imagemap = new Bitmap(imagefile);
                   width = imagemap.Width;
                   height = imagemap.Height;                  

@@ -116,7 +116,7 @@ namespace LS2.Class
                 CurPoint.X = e.X;
                 CurPoint.Y = e.Y;
 
-                // imagerect is the close box from the most recent OnDrawItem call, so a click
+                // imagerect is the selected tab's close box as OnDrawItem last drew it, so a click
                 // inside it closes the selected tab.
                 if ((SelectedIndex >= 0) && (SelectedIndex < pages.Count) & (x > imagerect.X) & (x < imagerect.Right) & (y > imagerect.Y) & (y < imagerect.Bottom))
                 {
@@ -125,6 +125,9 @@ namespace LS2.Class
                     pages.RemoveAt(SelectedIndex);
                     SelectedTab.Controls.Clear();
                     TabPages.Remove(SelectedTab);
+                    // The tabs after it have moved, so their hit-test rectangles are taken again.
+                    for (int i = 0; i < pages.Count; i++)
+                        pages[i].Rect = GetTabRect(i);
                 }
             }
         }
@@ -227,16 +230,25 @@ namespace LS2.Class
                     Bitmap pic0 = new Bitmap(image);
                     // The close box is drawn at a fixed top of 3 pixels, matching the vertical
                     // range used by the hover test.
-                    imagerect = new Rectangle(myTabRect.X, 3, CLOSE_SIZE, CLOSE_SIZE);
-                    e.Graphics.DrawImage(pic0, imagerect);
+                    Rectangle closerect = new Rectangle(myTabRect.X, 3, CLOSE_SIZE, CLOSE_SIZE);
+                    // Only the selected tab's box is kept for OnMouseDown, whatever order the tabs
+                    // are drawn in.
+                    if (e.Index == SelectedIndex)
+                        imagerect = closerect;
+                    e.Graphics.DrawImage(pic0, closerect);
+                    pic0.Dispose();
 
                     Pen p = null;
                     p = new Pen(Color.FromName("Gray"), 1);
                     // The close box is outlined in yellow only while the cursor is over it on the
                     // hovered tab.
                     if ((isCheckCloseImage) & (selectpage == e.Index))
+                    {
+                        p.Dispose();
                         p = new Pen(Color.Yellow, 2);
-                    e.Graphics.DrawRectangle(p, imagerect);
+                    }
+                    e.Graphics.DrawRectangle(p, closerect);
+                    p.Dispose();
                 }
             }
             catch (Exception)

@@ -181,6 +181,9 @@ namespace LS2.Tests
 
             tabs.Refresh();
             Application.DoEvents();
+            // Windows draws the tabs in their order: the last one drawn is not the selected one.
+            using (Graphics g = tabs.CreateGraphics())
+                TestEnv.Call(tabs, "OnDrawItem", tabs, new DrawItemEventArgs(g, tabs.Font, tabs.GetTabRect(2), 2, DrawItemState.None));
             Rectangle box = TestEnv.Field<Rectangle>(tabs, "imagerect");
             Assert.False(box.IsEmpty);
             Assert.True(tabs.GetTabRect(0).Contains(box), "the close box is the selected tab's");
