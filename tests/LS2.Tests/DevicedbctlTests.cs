@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -60,7 +61,7 @@ namespace LS2.Tests
             return TestEnv.Field<T>(f, name);
         }
 
-        private static ProcessStatusListener listener;
+        private static ProcessStatusListener listener, ranwith;
 
         /// <summary>
         /// Starts LS2.exe with args; choose picks the devices before Execute is pressed. Returns the
@@ -69,8 +70,6 @@ namespace LS2.Tests
         private static string[] Run(string[] args, Action<Devicedbctl> choose)
         {
             string[] rows = null;
-            // Each start of LS2.exe is a new process with an empty task list.
-            Pub.selectdevice.Clear();
             TestEnv.Drive(() => Main(args),
                 TestEnv.When(() => Dialog() != null, () =>
                 {
@@ -86,6 +85,7 @@ namespace LS2.Tests
                 }, () =>
                 {
                     communicationwindow w = TestEnv.OpenForm<communicationwindow>();
+                    ranwith = w.listener;
                     rows = Control<ListView>(w, "listView1").Items.Cast<ListViewItem>()
                         .Select(i => i.SubItems[0].Text + "|" + i.SubItems[1].Text + "|" + i.SubItems[2].Text).ToArray();
                     w.Close();
@@ -110,11 +110,15 @@ namespace LS2.Tests
             Machine("127.0.0.42", 1);
             string monitor = TestEnv.WriteFile("data/DeviceMonitor", "insert into MachineManger(host, State) values('127.0.0.43', 2)");
             string[] grid = null;
+            Exception headerclick = null;
             TestEnv.Drive(() => Main("Ping"), TestEnv.When(() => Dialog() != null, () =>
             {
                 Devicedbctl d = Dialog();
                 grid = Control<DataGridView>(d, "dataGridView1").Rows.Cast<DataGridViewRow>()
                     .Select(r => r.Cells[1].Value + " " + r.Cells[3].Value).ToArray();
+                // .NET raises CellContentClick for a column header's content with row index -1
+                // (Mono raises none).
+                headerclick = Record.Exception(() => TestEnv.Call(d, "dataGridView1_CellContentClick_1", d, new DataGridViewCellEventArgs(1, -1)));
                 Control<TextBox>(d, "ipaddressedt").Text = "127.0.0.44";
                 Control<ComboBox>(d, "baudratelist").Text = "9600";
                 Control<RadioButton>(d, "radioButton2").Checked = true;
@@ -122,6 +126,7 @@ namespace LS2.Tests
             }));
             File.Delete(monitor);
             Assert.Equal(new[] { "127.0.0.41 Online", "127.0.0.42 Offline", "127.0.0.43 Online" }, grid);
+            Assert.Null(headerclick);
 
             string[] shown = null;
             TestEnv.Drive(() => Main("Ping"), TestEnv.When(() => Dialog() != null, () =>
@@ -140,32 +145,45 @@ namespace LS2.Tests
         {
             Machine("127.0.0.51");
             Machine("127.0.0.52");
-            Assert.Equal(new[] { "127.0.0.53" }, Run(new[] { "Ping" }, Typed("127.0.0.53")).Select(r => r.Split('|')[0]));
+            // The checked row of a grid sorted the other way round is still its own device.
             Assert.Equal(new[] { "127.0.0.52" }, Run(new[] { "Ping" }, d =>
             {
                 Control<TextBox>(d, "ipaddressedt").Text = "";
-                Control<DataGridView>(d, "dataGridView1").Rows[1].Cells[0].Value = true;
+                DataGridView grid = Control<DataGridView>(d, "dataGridView1");
+                grid.Sort(grid.Columns[1], ListSortDirection.Descending);
+                grid.Rows[0].Cells[0].Value = true;
             }).Select(r => r.Split('|')[0]));
+            Assert.Same(listener, ranwith);
             Assert.Equal(new[] { "127.0.0.51", "127.0.0.52" }, Run(new[] { "Ping" }, SelectAll).Select(r => r.Split('|')[0]));
+            // The typed address alone, with nothing left of the run before.
+            Assert.Equal(new[] { "127.0.0.53" }, Run(new[] { "Ping" }, Typed("127.0.0.53")).Select(r => r.Split('|')[0]));
 
-            string message = null;
-            bool stayed = false;
-            TestEnv.Drive(() => Main("Ping"),
-                TestEnv.When(() => Dialog() != null, () => Control<Button>(Dialog(), "button3").PerformClick()),
-                TestEnv.When(() => Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "MessageBoxForm"), () =>
-                {
-                    // Mono's message box keeps its text in msgbox_text.
-                    Form box = Application.OpenForms.Cast<Form>().First(f => f.GetType().Name == "MessageBoxForm");
-                    message = TestEnv.Field<string>(box, "msgbox_text");
-                    box.Close();
-                }),
-                TestEnv.When(() => Application.OpenForms.Count == 1, () =>
-                {
-                    stayed = Dialog() != null;
-                    Dialog().Close();
-                }));
-            Assert.Equal("SelectDevice", message);
-            Assert.True(stayed);
+            // No device, or a typed address that is no number: a message, and the dialog stays.
+            foreach (string typed in new[] { "", "scale.1" })
+            {
+                string message = null;
+                bool stayed = false;
+                TestEnv.Drive(() => Main("Ping"),
+                    TestEnv.When(() => Dialog() != null, () =>
+                    {
+                        Typed(typed)(Dialog());
+                        Control<Button>(Dialog(), "button3").PerformClick();
+                    }),
+                    TestEnv.When(() => Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "MessageBoxForm"), () =>
+                    {
+                        // Mono's message box keeps its text in msgbox_text.
+                        Form box = Application.OpenForms.Cast<Form>().First(f => f.GetType().Name == "MessageBoxForm");
+                        message = TestEnv.Field<string>(box, "msgbox_text");
+                        box.Close();
+                    }),
+                    TestEnv.When(() => Application.OpenForms.Count == 1, () =>
+                    {
+                        stayed = Dialog() != null && Control<Button>(Dialog(), "button3").Enabled;
+                        Dialog().Close();
+                    }));
+                Assert.Equal(typed == "" ? "SelectDevice" : "Invalid address", message);
+                Assert.True(stayed);
+            }
         }
 
         [Fact]
@@ -197,12 +215,13 @@ namespace LS2.Tests
             Assert.Equal("label one", File.ReadAllText(listener.Message));
             Assert.Equal("label three", File.ReadAllText(listener.Message03));
 
-            Scale("127.0.0.64", new string[0], "D_downloadLabelFormat_02", "label two");
+            Scale("127.0.0.64", new string[0], "D_downloadLabelFormat_02", "label two", "D_downloadLabelFormat_03", "label three");
             Pub.CurrentlyLanguageId = 1;
             Run(new[] { "ClearLabel" }, Typed("127.0.0.64"));
             Pub.CurrentlyLanguageId = 0;
-            Assert.Contains(@"\English\0_02a", listener.Message32);
-            Assert.Equal("label two", File.ReadAllText(listener.Message32));
+            Assert.Contains(@"\English\0_02_a", listener.Message01);
+            Assert.Equal("label two", File.ReadAllText(listener.Message01));
+            Assert.Equal("label three", File.ReadAllText(listener.Message03));
 
             // Another language id leaves no backup path: the scale can't write it, the label stays.
             Scale("127.0.0.64", new string[0], "D_downloadLabelFormat_02", "label two");

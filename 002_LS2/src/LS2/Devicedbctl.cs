@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using System.IO;
 using System.Linq;
 using System.Data;
+using System.Globalization;
 using System.Net;
 using System.Net.Sockets;
 
@@ -393,7 +394,7 @@ namespace LS2 {
                                       }
                                       if (Pub.CurrentlyLanguageId == 1 || Pub.CurrentlyLanguageId == 3 || Pub.CurrentlyLanguageId == 4)
                                       {
-                                          item.Transactfile1 = Pub.engendertmpdir("English") + machineid + "_" + (i + 1).ToString().PadLeft(2, '0') + "a" +
+                                          item.Transactfile1 = Pub.engendertmpdir("English") + machineid + "_" + (i + 1).ToString().PadLeft(2, '0') + "_a" +
                                            System.DateTime.Now.ToString("yyyyMMddHHmmss") + ".tbl";
                                       }
                                       // The two-digit slot tag in the generated path decides which
@@ -653,12 +654,11 @@ namespace LS2 {
             Pub.selectdevice.Clear();
             for (int i = 0; i < dataGridView1.Rows.Count; ++i)
             {
-                DataGridViewRow myrow = dataGridView1.Rows[i];
+                DataGridViewRow myrow = dataGridView1.Rows.Cast<DataGridViewRow>().First(r => ((DataRowView)r.DataBoundItem).Row == table1.Rows[i]);
                 if (myrow.Cells[0].Value.ToString().ToUpper() == "TRUE")
                 {
-                    // Grid row i is read as Pub.device1[i]. This holds only while the grid rows
-                    // keep the order RefreshDb filled them in, so sorting or filtering the grid
-                    // would pair a checked row with the wrong device.
+                    // Table row i was filled from Pub.device1[i] by RefreshDb, and myrow is the grid
+                    // row that shows it, so a sorted grid still pairs each checked row with its device.
                     String[] ipaddr = Pub.device1[i].Host.Split('.');
                     Pub.device1[i].Host = "";
                     for (int j = 0; j < ipaddr.Length; ++j)
@@ -685,11 +685,11 @@ namespace LS2 {
             {
                 this.Close();
             }
-            communicationwindow cmmwid = new communicationwindow();
             cmmwid.execute(Pub.selectdevice);
         }
         private void SingleExecuteTask()
         {
+            Pub.selectdevice.Clear();
             devicesitem item = new devicesitem("0");
             item.CommName = comportlist.Text.ToString();
             String baudrate = baudratelist.Text.ToString();
@@ -705,6 +705,14 @@ namespace LS2 {
             }
           
                 String[] ipaddr = item.Host.Split('.');
+                byte part;
+                // Each part of a typed address must be a number from 0 to 255; otherwise the dialog
+                // says so and stays open.
+                if (ipaddr.Any(s => !byte.TryParse(s, NumberStyles.None, CultureInfo.InvariantCulture, out part)))
+                {
+                    MessageBox.Show(Pub.systemstringdefine1.IndexOf("Invalid address"));
+                    return;
+                }
                 item.Host = "";
                 for (int j = 0; j < ipaddr.Length; ++j)
                 {
@@ -816,6 +824,9 @@ namespace LS2 {
 
         private void dataGridView1_CellContentClick_1(object sender, DataGridViewCellEventArgs e)
         {
+            // A column header's content has no row.
+            if (e.RowIndex < 0)
+                return;
             // The row's address is remembered only when its check is now on. Clicking it off keeps
             // the previous address.
             String isred = dataGridView1.Rows[e.RowIndex].Cells["check"].Value.ToString();
