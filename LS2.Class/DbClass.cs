@@ -49,13 +49,12 @@ namespace LS2.Class
                 }
 
             }
-            public DataTable ReadRows(DataTable dataset, string queryString)
+            public DataTable ReadRows(DataTable datatable, string queryString)
             {
                 
                 using (IDataLayer dataLayer = Wisdor.DataAccessLayer.DataLayer.GetInstance(DatabaseTypes.SqlServer, connectionString, false))
                 {
-                    System.Data.DataTable t=dataLayer.ExecuteDataTable(queryString);
-                    return t;
+                    return dataLayer.ExecuteDataTable(queryString);
                 }
 
             }

@@ -67,9 +67,9 @@ namespace LS2.Class
                 string s = strs[i];
                 // Each entry must contain a comma; a flag of exactly "1" means in use, any other
                 // value means not in use. An entry without a comma throws an index error.
-                string[] aa = s.Split(new char[] { ',' });
-                bool ifD = (aa[1].ToString() == "1" ? true : false);
-                AddPropertyPeriod(ifD, aa[0]);
+                string[] parts = s.Split(new char[] { ',' });
+                bool isuse = parts[1] == "1";
+                AddPropertyPeriod(isuse, parts[0]);
             }
         }
 

@@ -74,7 +74,7 @@ namespace LS2.Class
                 {
                     for (int i = 0; i < g.Columns.Count; i++)
                     {
-                        string l = g.Columns[i].Name.ToString() + "," + g.Columns[i].Width.ToString();
+                        string l = g.Columns[i].Name + "," + g.Columns[i].Width.ToString();
                         sw.WriteLine(l);
                     }
                 }
@@ -96,7 +96,7 @@ namespace LS2.Class
                     while ((line = sr.ReadLine()) != null)
                     {
                         string[] w = line.Split(',');
-                        g.Columns[w[0].ToString()].Width = Convert.ToInt32(w[1].ToString());
+                        g.Columns[w[0]].Width = Convert.ToInt32(w[1]);
                     }
                 }
             }
@@ -120,8 +120,7 @@ namespace LS2.Class
             {
                 string iniFileName = Application.StartupPath + "\\system.ini";
                 inifiles iniFile = new inifiles(iniFileName);
-              int langid=  Convert.ToInt32(iniFile.IniReadValue("default","Languageid","0"));
-                return langid;
+                return Convert.ToInt32(iniFile.IniReadValue("default","Languageid","0"));
             }
             set
             {
@@ -150,7 +149,7 @@ namespace LS2.Class
         }
         public static string engendertmpdir(string dir)
         {
-            string fname = Application.StartupPath + "\\" + dir + "\\"; ;
+            string fname = Application.StartupPath + "\\" + dir + "\\";
             if (!Directory.Exists(fname))
             {
                 Directory.CreateDirectory(fname);
@@ -163,7 +162,7 @@ namespace LS2.Class
         /// </summary>
         public static string engendertmpfile(string dir, string name)
         {
-            string fname = Application.StartupPath + "\\" + dir + "\\"; ;
+            string fname = Application.StartupPath + "\\" + dir + "\\";
             if (!Directory.Exists(fname))
             {
                 Directory.CreateDirectory(fname);
@@ -193,12 +192,11 @@ namespace LS2.Class
         /// </summary>
         public static string converttostringrn(string txt)
         {
-            string s = txt.ToString();
-            string[] w = s.Split(',');
+            string[] w = txt.Split(',');
             string newstr = "";
             for (int i = 0; i < w.Count(); i++)
             {
-                newstr += w[i].ToString().Trim();
+                newstr += w[i].Trim();
                 if (i < w.Count() - 1)
                 {
                     newstr += '\r'; newstr += '\n';
@@ -212,15 +210,14 @@ namespace LS2.Class
         /// </summary>
         public static string converttostringrntt(string txt)
         {
-            string s = txt.ToString();
-            string[] w = s.Split('#');
+            string[] w = txt.Split('#');
             string newstr = "";
             for (int i = 0; i < w.Count(); i++)
             {
                 if (i > 0)
-                    newstr += w[i].Substring(2, w[i].Length-2).ToString().Trim();
+                    newstr += w[i].Substring(2, w[i].Length-2).Trim();
                 else
-                    newstr += w[i].ToString().Trim();
+                    newstr += w[i].Trim();
                 if (i < w.Count() - 1)
                 {
                     newstr += '\r'; newstr += '\n';
@@ -233,12 +230,11 @@ namespace LS2.Class
         /// </summary>
         public static string converttostringdot(string txt)
         {
-            string s = txt.ToString();
-            string[] w = s.Split('\n');
+            string[] w = txt.Split('\n');
             string newstr = "";
             for (int i = 0; i < w.Count(); i++)
             {
-                newstr += w[i].ToString().Trim();
+                newstr += w[i].Trim();
                 if (i < w.Count() - 1)
                 {
                     newstr += ",";
@@ -252,12 +248,11 @@ namespace LS2.Class
         /// </summary>
         public static string converttostringenter(string txt)
         {
-            string s = txt.ToString();
-            string[] w = s.Split('\n');
+            string[] w = txt.Split('\n');
             string newstr = "";
             for (int i = 0; i < w.Count(); i++)
             {
-                newstr += w[i].ToString().Trim();
+                newstr += w[i].Trim();
                 if (i < w.Count() - 1)
                 {
                     newstr += "#13";
@@ -271,10 +266,9 @@ namespace LS2.Class
         /// </summary>
         public static bool IsNum(string value)
         {
-            double d = 0;
             try
             {
-                d = Convert.ToDouble(value);
+                Convert.ToDouble(value);
                 return true;
             }
             catch
@@ -334,7 +328,7 @@ namespace LS2.Class
                         for (int i = 0; i < grid.ColumnCount; i++)
                         {
                             if (grid.Columns[i].Visible)
-                                line = line + grid.Columns[i].DataPropertyName.ToString() + '\t';
+                                line = line + grid.Columns[i].DataPropertyName + '\t';
                         }
                         if (line.Length > 0) line = line.Substring(0, line.Length - 1);
                         sw.WriteLine(line);
@@ -407,7 +401,7 @@ namespace LS2.Class
         private static void IsEanbled(Control oCtr, ControlOption mode)
         {
             bool isRead = true;
-            if ((oCtr as Control) is TextBox || (oCtr as Control) is CheckBox || (oCtr as Control) is ComboBox || (oCtr as Control) is DateTimePicker || (oCtr as Control) is Button || (oCtr as Control) is GroupBox || (oCtr as Control) is RadioButton)
+            if (oCtr is TextBox || oCtr is CheckBox || oCtr is ComboBox || oCtr is DateTimePicker || oCtr is Button || oCtr is GroupBox || oCtr is RadioButton)
             {
             switch (mode)
             {
@@ -454,7 +448,7 @@ namespace LS2.Class
                 }
             }
             // Text and combo boxes are recoloured so that a disabled field looks read-only.
-            if (((oCtr as Control) is TextBox) || ((oCtr as Control) is ComboBox))
+            if ((oCtr is TextBox) || (oCtr is ComboBox))
             {
                 if (oCtr.Enabled)
                 {

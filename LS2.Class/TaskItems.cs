@@ -12,11 +12,11 @@ namespace LS2.Class
         /// Builds a task, sets its option and appends it, so callers get back the same instance
         /// that is now in the list and can adjust it further.
         /// </summary>
-        public TaskItem AddItem(int d, string cap, QuanotraLs2Dll.tcmdname cmd, string fn = "",
+        public TaskItem AddItem(int id, string cap, QuanotraLs2Dll.tcmdname cmd, string fn = "",
             ControlTaskOption option = ControlTaskOption.doDownloadlabel)
         {
 
-            TaskItem t = new TaskItem(d , cap , fn , cmd);
+            TaskItem t = new TaskItem(id , cap , fn , cmd);
             t.Option = option;
             Add(t);
             return t;
