@@ -97,7 +97,7 @@ namespace LS2.Class
             oldisCheckCloseImage = isCheckCloseImage;
             // Close-box hover test uses fixed offsets, 32 to 47 horizontally and 3 to 18
             // vertically, within the tab.
-            isCheckCloseImage = (x > 32 & x < 32 + 15) & (y > 3 & y < 18);
+            isCheckCloseImage = (x > 32 & x < 32 + CLOSE_SIZE) & (y > 3 & y < 18);
             
             // Repaints only when the hovered tab or the close-box hover state changes, avoiding a
             // redraw on every mouse move.
@@ -219,8 +219,7 @@ namespace LS2.Class
                     e.Graphics.DrawRectangle(b, myTabRect);
                 }
 
-                Color tabPageRectFillColor = e.State == DrawItemState.Selected ? Color.White : Color.White;
-                using (Brush b = new SolidBrush(tabPageRectFillColor))
+                using (Brush b = new SolidBrush(Color.White))
                 {
                     e.Graphics.FillRectangle(b, myTabRect);
                 }
@@ -238,8 +237,7 @@ namespace LS2.Class
                     e.Graphics.DrawImage(pic0, closerect);
                     pic0.Dispose();
 
-                    Pen p = null;
-                    p = new Pen(Color.FromName("Gray"), 1);
+                    Pen p = new Pen(Color.Gray, 1);
                     // The close box is outlined in yellow only while the cursor is over it on the
                     // hovered tab.
                     if ((isCheckCloseImage) & (selectpage == e.Index))
@@ -263,8 +261,6 @@ namespace LS2.Class
         public MyTabPage Add(LabelVersion ver, int labelindex,int width,int height)
         {
             MyTabPage p;
-            // index is computed but not used below.
-            int index = TabPages.Count + 1;
             
             if (labelindex < 8)
             {

@@ -15,7 +15,7 @@ namespace LS2.Class
         private TabPage pagetab = null;
 
         private RuleAndGrid hRule = null;
-        private RuleAndGrid fRule = null;
+        private RuleAndGrid vRule = null;
 
         /// <summary>
         /// Zoom coefficient, kept between 1 and 5 by Zoom and Reduce.
@@ -49,16 +49,16 @@ namespace LS2.Class
             pagetab.Controls.Add(hRule);
 
             //纵刻度
-            fRule = new RuleAndGrid();
-            fRule.Left = 0;
-            fRule.Top = 40;
-            fRule.RulerWidth = 50;
-            fRule.RulerHeight = 600;
-            fRule.Unit = RuleAndGrid.scaletype.pixel;
-            pagetab.Controls.Add(fRule);
+            vRule = new RuleAndGrid();
+            vRule.Left = 0;
+            vRule.Top = 40;
+            vRule.RulerWidth = 50;
+            vRule.RulerHeight = 600;
+            vRule.Unit = RuleAndGrid.scaletype.pixel;
+            pagetab.Controls.Add(vRule);
 
             // The rulers are created and added first so the editor receives both of them here.
-            label.setRule(hRule, fRule);
+            label.setRule(hRule, vRule);
 
             label.BorderStyle = BorderStyle.FixedSingle;
             label.Top = 60;
@@ -95,13 +95,13 @@ namespace LS2.Class
                 // Incremented before scaling: the own size is the current size divided by the old
                 // coefficient, times the new one.
                 coefficient++;
-                if ((!(label == null)) & (!(hRule == null)) & (!(fRule == null)))
+                if ((label != null) & (hRule != null) & (vRule != null))
                 {
                     label.Width = label.Width / (coefficient - 1) * coefficient;
                     label.Height = label.Height / (coefficient - 1) * coefficient;
                 }
                 hRule.Coefficient = coefficient;
-                fRule.Coefficient = coefficient;
+                vRule.Coefficient = coefficient;
 
                 label.Coefficient = coefficient;
 
@@ -115,14 +115,14 @@ namespace LS2.Class
         {
             if (coefficient > 1)
             {
-                if ((!(label == null)) & (!(hRule == null)) & (!(fRule == null)))
+                if ((label != null) & (hRule != null) & (vRule != null))
                 {
                     label.Width = label.Width / coefficient * (coefficient - 1);
                     label.Height = label.Height / coefficient * (coefficient - 1);
                 }
                 coefficient--;
                 hRule.Coefficient = coefficient;
-                fRule.Coefficient = coefficient;
+                vRule.Coefficient = coefficient;
 
                 label.Coefficient = coefficient;
             }

@@ -134,7 +134,7 @@ namespace LS2.Tests
         public void ZoomScalesThePageAndRulersFromTheLabelsOwnSize()
         {
             MyTabPage p = Sample();
-            RuleAndGrid h = TestEnv.Field<RuleAndGrid>(p, "hRule"), v = TestEnv.Field<RuleAndGrid>(p, "fRule");
+            RuleAndGrid h = TestEnv.Field<RuleAndGrid>(p, "hRule"), v = TestEnv.Field<RuleAndGrid>(p, "vRule");
             for (int c = 1; c <= 5; c++)
             {
                 if (c > 1) p.Zoom();
