@@ -145,7 +145,6 @@ namespace LS2 {
                 row1 = table1.NewRow();
                 row1["Host"] = Pub.device1[i].Host;
                 row1["DeviceID"] = Pub.device1[i].DeviceID;
-                row1["State"] = Pub.device1[i].State;
                 // Only state 2 is shown as online, and every other state value shows as offline.
                 if (Pub.device1[i].State == 2)
                 {
@@ -179,8 +178,6 @@ namespace LS2 {
         {
            ///获取当前启动的路径
             var fullpath = Application.StartupPath + @"\data\DeviceMonitor";
-            DirectoryInfo fileinfo = new DirectoryInfo(Application.StartupPath);//上一级目录
-            String fatherdirectory = fileinfo.Parent.FullName + @"\temp\DeviceMonitor";
             // The monitor file is copied and read from the copy, so the original is not held open.
             // The copy is opened with FileShare.None while its lines are posted.
             if (File.Exists(fullpath))//前提是 转移文件已经存在
@@ -276,7 +273,7 @@ namespace LS2 {
 				return dwIPaddr;
 			for (myIndex = 0; myIndex < myHosts.Length; myIndex++) {
 				if ((Convert.ToUInt32(myHosts[myIndex]) >= 0) && (Convert.ToUInt32(myHosts[myIndex]) <= 255))
-					dwIPaddr += Convert.ToUInt32(Convert.ToUInt32(myHosts[myIndex]) << (3 - myIndex) * 8);
+					dwIPaddr += Convert.ToUInt32(myHosts[myIndex]) << (3 - myIndex) * 8;
 				else
 					return dwIPaddr;
 			}
@@ -375,7 +372,7 @@ namespace LS2 {
                       {
                           if (ch1!=null )
                           {
-                              string machineid = item.MachineId.ToString();
+                              string machineid = item.MachineId;
                               for (int i = 0; i < ch1.Count(); i++)
                               {
                                   if (ch1[i] == '1')
@@ -543,26 +540,24 @@ namespace LS2 {
 						// The device type decides which download commands are skipped. Type 1
 						// skips the ddu500 and ddu540 entries, and types 2 and 3 skip the ddpnt550
 						// and ddpnt545 entries. Any other type gets every entry in Files.
-						int Devicetype2 = 0;
-
-						Devicetype2 = e.GetDeviceType(Host, 0, 0);
+						int devicetype = e.GetDeviceType(Host, 0, 0);
 						for (int j = 0; j < Files.Count; ++j)
 						{
-							if (Devicetype2 == 1)
+							if (devicetype == 1)
 							{
 								if (Files[j].Command == QuanotraLs2Dll.tcmdname.ddu500)
 									continue;
 								if (Files[j].Command == QuanotraLs2Dll.tcmdname.ddu540)
 									continue;
 							}
-							else if (Devicetype2 == 2)
+							else if (devicetype == 2)
 							{
 								if (Files[j].Command == QuanotraLs2Dll.tcmdname.ddpnt550)
 									continue;
 								if (Files[j].Command == QuanotraLs2Dll.tcmdname.ddpnt545)
 									continue;
 							}
-							else if (Devicetype2 == 3)
+							else if (devicetype == 3)
 							{
 								if (Files[j].Command == QuanotraLs2Dll.tcmdname.ddpnt550)
 									continue;
@@ -691,13 +686,13 @@ namespace LS2 {
         {
             Pub.selectdevice.Clear();
             devicesitem item = new devicesitem("0");
-            item.CommName = comportlist.Text.ToString();
-            String baudrate = baudratelist.Text.ToString();
+            item.CommName = comportlist.Text;
+            String baudrate = baudratelist.Text;
             // An empty baud rate falls back to 115200. Text that is not a number throws.
             baudrate = baudrate.Trim() == "" ? "115200" : baudrate;
             item.BaudRate = Convert.ToInt32(baudrate, 10);
             item.Port = 5002;
-            item.Host = ipaddressedt.Text.ToString();
+            item.Host = ipaddressedt.Text;
             item.Mode = deviceoption.Ethernet;
             if (radioButton1.Checked)
             {
@@ -829,8 +824,8 @@ namespace LS2 {
                 return;
             // The row's address is remembered only when its check is now on. Clicking it off keeps
             // the previous address.
-            String isred = dataGridView1.Rows[e.RowIndex].Cells["check"].Value.ToString();
-            if(isred.ToUpper() == "TRUE")
+            String ischecked = dataGridView1.Rows[e.RowIndex].Cells["check"].Value.ToString();
+            if(ischecked.ToUpper() == "TRUE")
             {
                 IPaddress = dataGridView1.Rows[e.RowIndex].Cells["host"].Value.ToString();
             }
